@@ -30,12 +30,13 @@ public class GameComplete : MonoBehaviour
 
 	void Start ()
     {
-
+        ConsoliAds.onRewardedVideoAdCompletedEvent += giveRewardOnVideo;
 
 	}
 
     void OnDestroy()
     {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= giveRewardOnVideo;
     }
 
     public void levelCompleted(int stars)
@@ -231,6 +232,7 @@ public class GameComplete : MonoBehaviour
     {
       GameConstants.checkForWatchVideo = "GameComplete";
       SoundManager._instance.buttonSound(1);
+      ConsoliGSSUtills.showRewardedVideo();
     }
 
     public void calickOnSkipLevelWatchVedio()

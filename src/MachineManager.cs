@@ -15,6 +15,7 @@ public class MachineManager : MonoBehaviour
     public bool isNextMAchineDialogueShown;
     public bool CanShowDialog;
     public new Camera camera;
+    Coroutine nextLevelDialogCoroutine;
     
     /// <summary>
     /// Closes every other machine's order box so only machineNumber stays open.
@@ -73,7 +74,7 @@ public class MachineManager : MonoBehaviour
                 if(orderListCustomer[i].GetComponent<Item>().isPartialyLocked==true)
                 {
                     isNextMAchineDialogueShown=true;
-                    StartCoroutine(ShowNextLevelDialog__());
+                    nextLevelDialogCoroutine = StartCoroutine(ShowNextLevelDialog__());
                 }
             }
         }
@@ -86,9 +87,11 @@ public class MachineManager : MonoBehaviour
         }
     }
     public void StopShowNextLevelCoroutine(){
-        // StopCoroutine given a fresh iterator does not match the running one, so the pending
-        // dialog still shows.
-        StopCoroutine(ShowNextLevelDialog__());
+        // Stops the pending dialog that sendItemsToMAchineForCooking scheduled, if any.
+        if (nextLevelDialogCoroutine != null)
+        {
+            StopCoroutine(nextLevelDialogCoroutine);
+        }
     }
     IEnumerator ShowNextLevelDialog__()
     {

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 
 using GameAnalyticsSDK;
 
-public class Shop : MonoBehaviour
+public class Shop : MonoBehaviour, IGSSInAppPurchases
 {
     [Header("GameObject")]
     public GameManager gameManager;
@@ -19,6 +19,7 @@ public class Shop : MonoBehaviour
 
     void Start()
     {
+        ConsoliAds.onRewardedVideoAdCompletedEvent += rewardOnRewardedVideo;
         int total = PlayerPrefs.GetInt(GameConstants.totalCoins, 0);
         coinsText.text = total.ToString();
 
@@ -48,31 +49,36 @@ public class Shop : MonoBehaviour
 
     void OnDestroy()
     {
-       
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= rewardOnRewardedVideo;
     }
 
     public void clickonUnlockAllButton()
     {
         SoundManager._instance.buttonSound(1f);
+        GSSInAppPurchases.PurchaseItem(GameConstants.unlockEverything, this);
     }
 
     public void clickonBuySmallPackButton()
     {
         SoundManager._instance.buttonSound(1f);
+        GSSInAppPurchases.PurchaseItem(GameConstants.coinPackOf300, this);
     }
     public void clickonBuyMediumPackButton()
     {
         SoundManager._instance.buttonSound(1f);
+        GSSInAppPurchases.PurchaseItem(GameConstants.coinPackOf1000, this);
     }
 
     public void clickonBuyLargePackButton()
     {
         SoundManager._instance.buttonSound(1f);
+        GSSInAppPurchases.PurchaseItem(GameConstants.coinPackOf1500, this);
     }
 
     public void clickOnRemoveAdsButton()
     {
         SoundManager._instance.buttonSound(1f);
+        GSSInAppPurchases.PurchaseItem(GameConstants.removeAds, this);
     }
 
     public void clickOnGetFreeCoins()
@@ -80,6 +86,7 @@ public class Shop : MonoBehaviour
         GameConstants.checkForWatchVideo = "ShopCheck";
         SoundManager._instance.buttonSound(1f);
         Debug.Log("Reward Given after watch Video");
+        ConsoliGSSUtills.showRewardedVideo();
 
     }
 

@@ -1,0 +1,24 @@
+// Stand-in for the Android permissions plug-in. There is no Android device here: nothing is granted, and a
+// request answers denied for each permission.
+using System;
+
+public class AndroidPermissionCallback
+{
+    internal readonly Action<string> granted, denied;
+
+    public AndroidPermissionCallback(Action<string> onGranted, Action<string> onDenied)
+    {
+        granted = onGranted;
+        denied = onDenied;
+    }
+}
+
+public class AndroidPermissionsManager
+{
+    public static bool IsPermissionGranted(string permission) => false;
+
+    public static void RequestPermission(string[] permissions, AndroidPermissionCallback callback)
+    {
+        foreach (string permission in permissions) callback.denied(permission);
+    }
+}
