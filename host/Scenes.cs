@@ -249,6 +249,7 @@ public static class Scenes
         items.items = machines.machine.OrderBy(m => m.isLocked).SelectMany(m => m.items).Select(i => i.gameObject).ToArray();
 
         // The locks, in objectsToUnlock order: Soda unlocks by itself at level 1, the others for coins.
+        // Level 1 also offers BBQ for coins and shows IceCream's dishes, partly locked, as the next level's.
         UnlokingItem Lock(Machines machine, int price, int level, bool automatic)
         {
             GameObject go = Make(machine.name + "Lock", world, machine.transform.position.x, 12);
@@ -408,9 +409,9 @@ public static class Scenes
         levels.pizzaPosition = Make("PizzaTarget", levels.loadingScreen, 0, 3).transform;
         Levels[] map = new[]
         {
-            MapLevel(1, 300, 5, 4, 40, new[] { 0 }, new int[0]),
-            MapLevel(2, 300, 6, 5, 35, new[] { 1 }, new[] { 2 }),
-            MapLevel(3, 300, 7, 6, 30, new[] { 1, 2 }, new[] { 3 }),
+            MapLevel(1, 300, 5, 4, 40, new[] { 0, 1 }, new[] { 2 }),
+            MapLevel(2, 300, 6, 5, 35, new[] { 1, 2 }, new[] { 3 }),
+            MapLevel(3, 300, 7, 6, 30, new[] { 1, 2, 3 }, new[] { 4 }),
         };
         // The saved LevelNumber is an index into level: 0 for a new player, then the number a level button saves.
         levels.level = new[] { map[0], map[0], map[1], map[2] };

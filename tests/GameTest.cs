@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -62,11 +63,20 @@ public abstract class GameTest : IDisposable
     /// <summary>Sends a menu dish to the machines as a customer's order does.</summary>
     protected static void Cook(string dish) => GameManager.instance.sendItemsToMAchineForCooking(new List<GameObject> { Obj(dish) });
 
-    /// <summary>The first customer's popcorn is served; returns the chair once its coins are out.</summary>
+    /// <summary>The chair whose customer ordered popcorn, once the order shows.</summary>
+    protected static Chair PopcornChair()
+    {
+        Chair chair = null;
+        WaitFor(() => (chair = GameManager.instance.tableManager.chairsListForOrderItems
+            .FirstOrDefault(c => c.orderBoxItem.transform.GetChild(0).GetComponent<Item>().nameOfItem == "0")) != null, 40);
+        return chair;
+    }
+
+    /// <summary>The first popcorn order is served; returns its chair once the coins are out.</summary>
     protected static Chair ServeFirstCustomer()
     {
-        Chair chair = Get<Chair>("Table0/Chair0");
-        WaitFor(() => Active("PopCorn/Stool/PinkCup(Clone)"), 30);
+        Chair chair = PopcornChair();
+        WaitFor(() => Active("PopCorn/Stool/PinkCup(Clone)"), 10);
         Tap("PinkCup(Clone)");
         WaitFor(() => chair.coinsChairHas != null, 15);
         return chair;

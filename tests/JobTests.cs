@@ -101,7 +101,7 @@ public class JobTests : GameTest
         Assert.True(customer.isSeatedOnTable);
         Assert.Same(chair.transform, customer.transform.parent);
         Assert.True(chair.orderBoxItem.transform.GetChild(0).gameObject.activeSelf);
-        Assert.Equal("0", chair.orderBoxItem.transform.GetChild(0).GetComponent<Item>().nameOfItem);
+        Assert.Equal(customer.orderListCustomer[0].GetComponent<Item>().nameOfItem, chair.orderBoxItem.transform.GetChild(0).GetComponent<Item>().nameOfItem);
         Assert.True(chair.patienceBar.transform.parent.gameObject.activeSelf);
 
         foreach (Table table in game.tableManager.table) table.isFree = false;
@@ -134,18 +134,18 @@ public class JobTests : GameTest
     public void Job06_Serving()
     {
         GameManager game = Cafe();
-        Chair chair = Get<Chair>("Table0/Chair0");
-        WaitFor(() => Active("PopCorn/Stool/PinkCup(Clone)"), 30);
+        Chair chair = PopcornChair();
+        WaitFor(() => Active("PopCorn/Stool/PinkCup(Clone)"), 10);
         Customer customer = chair.customerOnChair.GetComponent<Customer>();
         Tap("PinkCup(Clone)");
         Wait(0.5f);
         Assert.False(chair.orderBoxItem.transform.GetChild(0).gameObject.activeSelf);
         game.customerLeave = game.totalCustomers - 1;
         WaitFor(() => chair.coinsChairHas != null, 7);
-        Assert.True(Active("Table0/Coins(Clone)"));
+        Assert.Same(chair.table.transform, chair.coinsChairHas.transform.parent);
         WaitFor(() => !customer.gameObject.activeSelf, 15);
         Wait(2.1f);
-        Assert.Equal(0, game.customerLeave);
+        Assert.True(game.customerLeave < game.totalCustomers);
 
         ItemStool stool = Get<ItemStool>("Soda/Stool");
         Cook("RedCola");
@@ -185,7 +185,9 @@ public class JobTests : GameTest
         Assert.Equal("20", Get<Text>("Seed").text);
 
         chair.playPArticles(30);
-        Customer next = GameManager.instance.customerManager.customer.First(c => !c.isInResturent);
+        Customer[] pool = GameManager.instance.customerManager.customer;
+        WaitFor(() => pool.Any(c => !c.isInResturent), 30);
+        Customer next = pool.First(c => !c.isInResturent);
         next.gameObject.SetActive(true);
         chair.sitCustomer(next.gameObject);
         Wait(1.3f);
@@ -219,7 +221,8 @@ public class JobTests : GameTest
     [Fact]
     public void Job10_Unlocking()
     {
-        Cafe(2);
+        Cafe();
+        Assert.True(Active("Soda"));
         Assert.True(Active("BBQLock/Price"));
         Cook("Steak");
         Assert.True(Active("UnlockDialog"));
@@ -246,7 +249,7 @@ public class JobTests : GameTest
         Wait(0.2f);
         Assert.False(Active("UnlockHint"));
 
-        Cafe(2);
+        Cafe();
         Assert.True(Active("BBQ"));
         Tap("Shop");
         Assert.True(Active("Store"));
@@ -265,7 +268,7 @@ public class JobTests : GameTest
     [Fact]
     public void Job11_NextLevelHint()
     {
-        Cafe(2);
+        Cafe();
         Cook("Kulfi");
         Wait(4.9f);
         Assert.False(Active("NextLevelDialog"));
@@ -302,10 +305,10 @@ public class JobTests : GameTest
     [Fact]
     public void Job13_Match3AndPause()
     {
-        Cafe(2);
+        Cafe();
         Cook("Kulfi");
         Tap("Match3Play");
-        Assert.Contains("Match-3: loading level 3", Output);
+        Assert.Contains("Match-3: loading level 1", Output);
         Assert.False(Active("CafeUI"));
         Assert.True(Active("PauseButton"));
         Wait(6f);

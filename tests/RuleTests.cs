@@ -10,18 +10,22 @@ public class RuleTests : GameTest
     {
         GameManager game = Cafe();
         Assert.Equal(new[] { "PinkCup" }, game.itemManager.prepareOrder(false).Select(d => d.name));
-        Assert.Equal(new[] { "PinkCup" }, game.itemManager.prepareOrder(true).Select(d => d.name));
+        Assert.Equal(new[] { "Kulfi" }, game.itemManager.prepareOrder(true).Select(d => d.name));
         Assert.Equal("0", Obj("PinkCup").GetComponent<Item>().nameOfItem);
 
         game = Cafe(2);
         var sizes = Enumerable.Range(0, 20).Select(_ =>
         {
             var order = game.itemManager.prepareOrder(true);
-            Assert.All(order, d => Assert.True(d.GetComponent<Item>().isPartialyLocked));
+            Assert.All(order, d => Assert.Equal(ItemType.HOT_DOG, d.GetComponent<Item>().itemType));
             Assert.All(game.itemManager.prepareOrder(false), d => Assert.False(d.GetComponent<Item>().isLocked));
             return order.Count;
         }).Distinct().OrderBy(n => n);
         Assert.Equal(new[] { 1, 2 }, sizes);
+
+        PlayerPrefs.SetInt(GameConstants.isunlockAll, 1);
+        game = Cafe();
+        Assert.Equal(new[] { "PinkCup" }, game.itemManager.prepareOrder(true).Select(d => d.name));
     }
 
     [Fact]
@@ -39,9 +43,7 @@ public class RuleTests : GameTest
     public void Reward_IsHalvedPastHalfThePatience()
     {
         Cafe();
-        Chair chair = Get<Chair>("Table0/Chair0");
-        WaitFor(() => chair.orderBoxItem.activeSelf, 20);
-        Customer customer = chair.customerOnChair.GetComponent<Customer>();
+        Customer customer = PopcornChair().customerOnChair.GetComponent<Customer>();
         WaitFor(() => customer.customerState == 2, 25);
         Chair served = ServeFirstCustomer();
         Assert.Equal(10, served.coinsChairHas.GetComponent<GetCoinsClick>().rewardOfCustomer);
