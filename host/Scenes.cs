@@ -101,10 +101,8 @@ public static class Scenes
         game.machineManager = machines;
         game.unlockItemManager = unlocking;
         game.levelManager = levels;
-        game.camera = camera;
         tables.gameManager = customers.gameManager = items.gameManager = ui.gameManager = game;
         machines.gameManager = unlocking.gameManager = levels.gameManager = game;
-        machines.camera = camera;
 
         // The cafe floor: a ring of six nodes (node i serves table i), the entrance, the exit and the benches.
         GameObject world = Make("Cafe");
@@ -186,9 +184,7 @@ public static class Scenes
             customer.archPosition = arch;
             customer.tableNodeIndexes = Enumerable.Range(0, nodes.Length).ToArray();
             customer.benchNodeIndexes = new[] { 0, 1, 2 };
-            customer.expressions = Sprites("happy", "angry");
             customer.reward = 20;
-            customer.isMale = i % 2 == 0;
             return customer;
         }).ToList();
 
@@ -302,8 +298,6 @@ public static class Scenes
         ui.timer = timer;
         CustomerUI customerUI = Add<CustomerUI>(Make("CustomerUI", cafeUI));
         customerUI.uiManager = ui;
-        customerUI.customerEnterText = Label("Enter", customerUI.gameObject);
-        customerUI.customerTotalText = Label("Total", customerUI.gameObject);
         ui.customerUI = customerUI;
 
         GameObject match3UI = Make("Match3UI", canvas);
@@ -386,9 +380,8 @@ public static class Scenes
         GameObject powerUpObject = Make("PowerUp", cafeUI);
         PowerUp powerUp = Add<PowerUp>(powerUpObject);
         Add<Animation>(powerUpObject);
-        powerUp.robotPositions = new[] { Make("Robot", powerUpObject) };
+        Make("Robot", powerUpObject);
         Add<Animation>(Make("CandyEffect", powerUpObject));
-        powerUp.particles = Add<ParticleSystem>(Make("Sparkles", powerUpObject));
         powerUp.candyImages = Sprites("candy red", "candy green");
         powerUp.customer = customers.customerList[0];
         powerUp.costOfRefreshTime = 20;
@@ -451,13 +444,10 @@ public static class Scenes
             Add<Animation>(star.gameObject);
             return star;
         }).ToArray();
-        complete.blinkingStars = new GameObject[0];
-        complete.starsParticles = Add<ParticleSystem>(stars);
         GameObject[] ends = { complete.levelCompleteDialogue, complete.levelFailDialogue };
         complete.levelText = ends.Select(d => Label("Level", d)).ToArray();
         complete.totalCoinsText = ends.Select(d => Label("Coins", d)).ToArray();
         complete.customersText = ends.Select(d => Label("Customers", d)).ToArray();
-        complete.scoreText = ends.Select(d => Label("Score", d)).ToArray();
         foreach (GameObject end in ends)
         {
             Button("Replay", end, complete.clickOnReplay);
@@ -497,11 +487,7 @@ public static class Scenes
         Wire(coinFly, "Coins_point2", Make("CurvePoint2", canvas, 5, 10).transform);
         Wire(coinFly, "Coins_endpoint_", seedLabel.transform);
 
-        UI singleton = Add<UI>(Make("UI", canvas));
-        singleton.uiManager = ui;
-        singleton.pauseDailogue = pauseDialog;
-        singleton.soundAndMusicImages = new Image[0];
-        singleton.soundAndMusicSprites = Sprites("sound on", "sound off");
+        Add<UI>(Make("UI", canvas));
     }
 
     static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, bool active = true)
