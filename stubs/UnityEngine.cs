@@ -296,7 +296,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
@@ -362,7 +361,7 @@ namespace UnityEngine
         }
 
         /// <summary>Every live object of the scene, in creation order.</summary>
-        public static IEnumerable<GameObject> Objects => objects.Where(o => !o.destroyed && !o.isAsset);
+        public static IEnumerable<GameObject> Objects => objects.Where(o => !o.isAsset);
 
         /// <summary>Marks an object as an asset (a prefab): it is not in the scene and only its clones are.</summary>
         public static GameObject Prefab(GameObject go)
@@ -375,8 +374,6 @@ namespace UnityEngine
         public static void LoadScene(object scene)
         {
             foreach (GameObject root in objects.Where(o => !o.kept && o.transform.parent == null).ToList()) DestroyObject(root);
-            objects.RemoveAll(o => o.destroyed);
-            behaviours.RemoveAll(b => b.destroyed);
             var entry = scenes.FirstOrDefault(s => s.index.Equals(scene) || s.name.Equals(scene));
             if (entry.build == null)
             {
@@ -521,12 +518,17 @@ namespace UnityEngine
             foreach (Component c in go.components.ToList()) DestroyComponent(c);
             go.transform.parent?.children.Remove(go.transform);
             go.destroyed = true;
+            objects.Remove(go);
         }
 
         internal static void DestroyComponent(Component c)
         {
             c.destroyed = true;
-            if (c is MonoBehaviour b && b.awoken) Send(b, "OnDestroy");
+            if (c is MonoBehaviour b)
+            {
+                behaviours.Remove(b);
+                if (b.awoken) Send(b, "OnDestroy");
+            }
             coroutines.RemoveAll(co => co.owner == (object)c);
         }
 
