@@ -215,6 +215,8 @@ public class Match3_Loader : MonoBehaviour {
 	
 		ConsoliGSSUtills.logScreen ("Back to Home Clicked");
 
+		Time.timeScale = 1;
+
 		SceneManager.LoadScene (0);
 	}
 

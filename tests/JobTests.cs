@@ -355,11 +355,17 @@ public class JobTests : GameTest
         Cafe();
         Tap("Match3Play");
         Tap("PauseButton");
-        Tap("PauseDialog/Quit");
-        Assert.True(Engine.quit);
         Tap("PauseDialog/Home");
         Assert.Contains("Ad: interstitial at placement 1\nAnalytics: Back to Home Clicked", Output);
         Assert.True(Active("MainMenu"));
+        Tap("Play");
+        Wait(3f);
+        Assert.True(Active("CafeUI"));
+        Assert.Contains(GameManager.instance.customerManager.customer, c => c.isInResturent);
+        Tap("Match3Play");
+        Tap("PauseButton");
+        Tap("PauseDialog/Quit");
+        Assert.True(Engine.quit);
     }
 
     [Fact]
