@@ -32,6 +32,7 @@ public class Tutorial : MonoBehaviour
 
     public void HideDialog()
     {
+        StopAllCoroutines();
         Tutorial_BG.SetActive(false);
         Ok_Button.SetActive(false);
 
@@ -57,6 +58,7 @@ public class Tutorial : MonoBehaviour
     public void typeWordOnDialogueOfCharacter(string text, int bgNumber = 0, bool shouldBGactive = true)
     {
         Tutorial_BG.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(typeText(text));
 
     }

@@ -120,15 +120,14 @@ namespace UnityEngine
             if (coroutine != null) coroutine.done = true;
             Engine.coroutines.Remove(coroutine);
         }
-        public void StopCoroutine(IEnumerator routine)
+        public void StopAllCoroutines()
         {
-            foreach (Coroutine c in Engine.coroutines.Where(c => c.routine == routine)) c.done = true;
-            Engine.coroutines.RemoveAll(c => c.routine == routine);
+            foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == (object)this)) c.done = true;
+            Engine.coroutines.RemoveAll(c => c.owner == (object)this);
         }
     }
 
-    public class YieldInstruction { }
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
@@ -136,7 +135,7 @@ namespace UnityEngine
         internal int resumeFrame;
         internal bool done;
     }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

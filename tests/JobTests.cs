@@ -298,8 +298,17 @@ public class JobTests : GameTest
         Tap("TutorialDialog/OK");
         Assert.Equal(2, PlayerPrefs.GetInt("TutorialStep"));
         Get<UnlokingItem>("BBQLock").unlockItem();
+        WaitFor(() => Get<Text>("TutorialDialog/Text").text.StartsWith("Once the Order is completed you can serve"), 10);
+        Get<UnlokingItem>("BBQLock").unlockItem();
         WaitFor(() => Active("TutorialDialog/OK"), 10);
-        Assert.StartsWith("Once the Order is completed", Get<Text>("TutorialDialog/Text").text);
+        Assert.Equal("Collect coins once the customer is gone.", Get<Text>("TutorialDialog/Text").text);
+        Assert.Equal(3, PlayerPrefs.GetInt("TutorialStep"));
+        Tap("TutorialDialog/OK");
+        Get<UnlokingItem>("BBQLock").unlockItem();
+        Wait(0.5f);
+        Get<UnlokingItem>("BBQLock").unlockItem();
+        WaitFor(() => Active("TutorialDialog/OK"), 10);
+        Assert.Equal("Click on play button in the bottom right corner to Play match 3 game", Get<Text>("TutorialDialog/Text").text);
     }
 
     [Fact]
