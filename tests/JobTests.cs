@@ -569,10 +569,11 @@ public class JobTests : GameTest
         Wait(0.4f);
         Assert.False(Active("PowerUpDialog"));
 
-        PlayerPrefs.SetInt(GameConstants.isRobotDialogueShown, 1);
         Tap("Refresh");
         Assert.Equal(50, Seed);
-        Assert.True(Get<Animation>("PowerUp").isPlaying);
+        Tap("Candy");
+        Assert.Equal(20, Seed);
+        Assert.False(Active("PowerUpDialog"));
 
         PlayerPrefs.SetInt(GameConstants.totalCoins, 0);
         Tap("Refresh");
@@ -581,7 +582,8 @@ public class JobTests : GameTest
         Tap("NotOK");
         Wait(0.7f);
         Assert.False(Active("PowerUpDialog"));
-        Tap("Refresh");
+        PlayerPrefs.SetInt(GameConstants.isCandyDialogueShown, 0);
+        Tap("Candy");
         Wait(0.4f);
         Tap("PowerUpDialog/OK");
         Wait(0.7f);

@@ -56,9 +56,9 @@ namespace FarmCashier{
 				priceText.text = "You can refresh the time of customer with this power up by <color=blue>" + costOfRefreshTime.ToString () + " </color> Coins. Do you Want use this?";
 
 
-				// Once the robot dialog flag is 1, a waiting customer is refreshed straight away
-				// without confirming.
-				if (PlayerPrefs.GetInt (GameConstants.isRobotDialogueShown, 0) == 1) {
+				// Once the power-up was used in this scene, or the robot dialog flag is 1, a waiting
+				// customer is refreshed straight away without confirming.
+				if (isUsed || PlayerPrefs.GetInt (GameConstants.isRobotDialogueShown, 0) == 1) {
 					if (customer.isCustomerWaiting) {
 						robotRefreshTime ();
 					}
@@ -115,9 +115,12 @@ namespace FarmCashier{
 				priceText.text = "You can stop the time of customer with this power up by " + costOfCandy.ToString () + " Coins. Do you Want use this?";
 
 				if (PlayerPrefs.GetInt (GameConstants.isCandyDialogueShown, 0) == 1) {
-
-
+					if (customer.isCustomerWaiting) {
+						candyStopTime ();
+					}
 				} 
+
+				powerUpNumber = 2;
 
 			} else {
 				priceText.text = "You don't have enough coins. Do you want to get more coins?";
@@ -128,16 +131,14 @@ namespace FarmCashier{
 				LeanTween.scale (dialogue, new Vector3 (1f, 1f, 1f), 0.3f).setOnComplete (stopGame);
 			}
 
-			// The candy dialog is shown the first time only, and this sets powerUpNumber to 2 even
-			// after the not-enough-coins branch set 3.
+			// The candy dialog is shown the first time only; its OK does what the branch above
+			// chose, candy (2) or the shop (3).
 			if (PlayerPrefs.GetInt (GameConstants.isCandyDialogueShown, 0) == 0) {
 				PlayerPrefs.SetInt (GameConstants.isCandyDialogueShown, 1);
 
 				dialogue.transform.parent.gameObject.SetActive (true);
 				dialogue.SetActive (true);
 				LeanTween.scale (dialogue, new Vector3 (1f, 1f, 1f), 0.3f).setOnComplete (stopGame);
-
-				powerUpNumber = 2;
 			}
 
 			SoundManager._instance.buttonSound (1);
