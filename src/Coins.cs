@@ -59,14 +59,13 @@ public class Coins : MonoBehaviour {
 		totalCoins = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
 
 
-		// Spends session coins first; only when the cost exceeds them is the saved total reduced,
-		// and then earnCoins is left unchanged. Example: earnCoins 5, cost 8 takes 8 from the
-		// saved total.
+		// The saved total always drops by the cost; session coins drop too when the cost fits in
+		// them, and are left unchanged otherwise. Example: earnCoins 5, cost 8 takes 8 from the
+		// saved total and leaves earnCoins at 5.
 		if (coins <= earnCoins) {
 			earnCoins = earnCoins - coins;
-		} else {
-			totalCoins = totalCoins - coins;
 		}
+		totalCoins = totalCoins - coins;
 
 
 		PlayerPrefs.SetInt (GameConstants.totalCoins, totalCoins);

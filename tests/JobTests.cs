@@ -597,15 +597,16 @@ public class JobTests : GameTest
     public void Job21_CoinCounter()
     {
         Cafe();
-        PlayerPrefs.SetInt(GameConstants.totalCoins, 50);
-        Coins._instance.addCoins(10);
-        Assert.Equal(60, PlayerPrefs.GetInt(GameConstants.totalCoins));
-        Assert.Equal("10", Get<Text>("Coins/Text").text);
-        Coins._instance.SubtractCoins(4);
-        Assert.Equal((6, 60), (Coins._instance.earnCoins, PlayerPrefs.GetInt(GameConstants.totalCoins)));
-        Assert.Equal("6", Get<Text>("Coins/Text").text);
+        PlayerPrefs.SetInt(GameConstants.totalCoins, 100);
+        Coins._instance.addCoins(30);
+        Coins._instance.addCoins(15);
+        Assert.Equal(145, PlayerPrefs.GetInt(GameConstants.totalCoins));
+        Assert.Equal("45", Get<Text>("Coins/Text").text);
         Coins._instance.SubtractCoins(20);
-        Assert.Equal((6, 40), (Coins._instance.earnCoins, PlayerPrefs.GetInt(GameConstants.totalCoins)));
+        Assert.Equal((25, 125), (Coins._instance.earnCoins, PlayerPrefs.GetInt(GameConstants.totalCoins)));
+        Assert.Equal("25", Get<Text>("Coins/Text").text);
+        Coins._instance.SubtractCoins(40);
+        Assert.Equal((25, 85), (Coins._instance.earnCoins, PlayerPrefs.GetInt(GameConstants.totalCoins)));
     }
 
     [Fact]
