@@ -12,14 +12,18 @@ public class  exampleScript : MonoBehaviour, IGSSInAppPurchases {
     private bool purchaseSuccess;
 
     /// <summary>
-    /// The rewarded video handler is added here and never removed, so the event keeps a reference
-    /// to this component after it is destroyed.
+    /// The rewarded video handler is added here and removed in OnDestroy, so the event never calls
+    /// a destroyed example.
     /// </summary>
     void Start() {
 
         //onRewardedVideoAdCompletedEvent event gets called when Rewarded Video  ADs gets Completely visible to the user, use this to softcurrency or anything related
         ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoAdCompleted;
 
+    }
+
+    void OnDestroy() {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoAdCompleted;
     }
 
     //*call this function on unity button press to trigger purchase.

@@ -392,12 +392,7 @@ namespace UnityEngine
             frameCount++;
             float delta = frameTime * Time.timeScale;
             scaledTime += delta;
-            foreach (MonoBehaviour b in behaviours.ToList())
-                if (!b.destroyed && b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
-                {
-                    b.started = true;
-                    Send(b, "Start");
-                }
+            StartNew();
             foreach (MonoBehaviour b in behaviours.ToList())
                 if (!b.destroyed && b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
             foreach (Coroutine c in coroutines.ToList())
@@ -433,9 +428,11 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>A tap: the object's pointer-click handlers, then its enabled Button; then one frame.</summary>
+        /// <summary>A tap: the Start calls due, which the engine makes before it delivers input; the object's
+        /// pointer-click handlers, then its enabled Button; then one frame.</summary>
         public static void Tap(GameObject target)
         {
+            StartNew();
             foreach (IPointerClickHandler handler in target.components.OfType<IPointerClickHandler>().ToList())
                 if (!(handler is Behaviour b) || b.enabled) handler.OnPointerClick(new PointerEventData());
             Button button = target.GetComponent<Button>();
@@ -473,6 +470,16 @@ namespace UnityEngine
             go.components.Add(component);
             if (component is MonoBehaviour b) behaviours.Add(b);
             return component;
+        }
+
+        static void StartNew()
+        {
+            foreach (MonoBehaviour b in behaviours.ToList())
+                if (!b.destroyed && b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
+                {
+                    b.started = true;
+                    Send(b, "Start");
+                }
         }
 
         internal static void AwakeActive()

@@ -61,6 +61,15 @@ public class JobTests : GameTest
             Tap(button);
             Assert.Contains(line, Output);
         }
+
+        Tap("Play");
+        ClearOutput();
+        ConsoliGSSUtills.showRewardedVideo();
+        Assert.DoesNotContain("User shall be reawarded", Output);
+        Menu();
+        ClearOutput();
+        Tap("RewardedVideo");
+        Assert.Single(Output.Split('\n'), l => l.StartsWith("Rewarded Video Ad Shown"));
     }
 
     [Fact]
