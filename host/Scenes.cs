@@ -131,7 +131,8 @@ public static class Scenes
         GameObject coins = Engine.Prefab(Make("Coins"));
         Add<Image>(coins);
         Add<GetCoinsClick>(coins).gameManager = game;
-        tables.table = Enumerable.Range(0, 3).Select(t =>
+        // Five tables of two chairs: a chair for each pooled customer, so nobody turns back at the entrance.
+        tables.table = Enumerable.Range(0, 5).Select(t =>
         {
             Table table = Add<Table>(Make("Table" + t, world, 8 * (float)Math.Cos(t * Math.PI / 3), 8 * (float)Math.Sin(t * Math.PI / 3)));
             table.tableManager = tables;
@@ -168,8 +169,10 @@ public static class Scenes
             return table;
         }).ToArray();
 
-        customers.customer = new Customer[4];
-        customers.customerList = Enumerable.Range(0, 4).Select(i =>
+        // The largest wave (level 3's 7) plus the two partly locked orders that may still be inside when the next
+        // wave starts, so no order of a wave is dropped.
+        customers.customer = new Customer[9];
+        customers.customerList = Enumerable.Range(0, 9).Select(i =>
         {
             GameObject go = Make("Customer" + i, customers.gameObject, 5, -20, active: false);
             Add<Canvas>(go);

@@ -152,9 +152,12 @@ public class JobTests : GameTest
         game.customerLeave = game.totalCustomers - 1;
         WaitFor(() => chair.coinsChairHas != null, 7);
         Assert.Same(chair.table.transform, chair.coinsChairHas.transform.parent);
+        int inside = game.customerManager.customer.Count(c => c.isInResturent);
+        WaitFor(() => game.customersCount == 0, 2.1f);
+        Wait(0.1f);
+        Assert.Equal(1, game.customersCount);
+        Assert.Equal(inside + 1, game.customerManager.customer.Count(c => c.isInResturent));
         WaitFor(() => !customer.gameObject.activeSelf, 15);
-        Wait(2.1f);
-        Assert.True(game.customerLeave < game.totalCustomers);
 
         ItemStool stool = Get<ItemStool>("Soda/Stool");
         Cook("RedCola");
