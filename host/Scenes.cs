@@ -35,7 +35,6 @@ public static class Scenes
         menu.consentDialog = Make("ConsentDialog", canvas, active: false);
         Label("Text", menu.consentDialog, "We use your data to show you ads.");
         menu.exitDialogue = Make("ExitDialog", canvas, active: false);
-        menu.Music = Sound("Music", canvas, "menu music");
         menu.ButtonSound = Sound("ButtonSound", canvas, "button click");
         Button("Play", canvas, menu.PlayClicked);
         Button("AboutUsButton", canvas, menu.AboutUsClicked);
@@ -192,16 +191,15 @@ public static class Scenes
         }).ToList();
 
         // The seven machines, each with its menu dishes; PopCorn cooks from the start, the others are locked.
-        Type[] Dishes(params Type[] types) => types;
         machines.machine = new Machines[]
         {
-            Machine<BBQMachine>("BBQ", ItemType.BBQ, true, Dishes(typeof(Steak), typeof(Chicken), typeof(Bacon), typeof(Shwarma))),
-            Machine<SodaCola>("Soda", ItemType.SODA, true, Dishes(typeof(RedCola), typeof(YellowCola), typeof(PinkCola))),
-            Machine<IceCream>("IceCream", ItemType.ICE_CREAM, true, Dishes(typeof(Kulfi), typeof(Cup1), typeof(Cup2))),
-            Machine<PopCorn>("PopCorn", ItemType.POP_CORN, false, Dishes(typeof(PinkCup), typeof(YellowCup))),
-            Machine<HotDogMachine>("HotDogMachine", ItemType.HOT_DOG, true, Dishes(typeof(HotDog), typeof(Fries), typeof(Piza))),
-            Machine<Donut>("Donut", ItemType.Donut, true, Dishes(typeof(Custer))),
-            Machine<Bakery>("Bakery", ItemType.BAKERY, true, Dishes(typeof(CupCake1), typeof(CupCake2), typeof(CupCake3))),
+            Machine<BBQMachine>("BBQ", ItemType.BBQ, true, new[] { typeof(Steak), typeof(Chicken), typeof(Bacon), typeof(Shwarma) }),
+            Machine<SodaCola>("Soda", ItemType.SODA, true, new[] { typeof(RedCola), typeof(YellowCola), typeof(PinkCola) }),
+            Machine<IceCream>("IceCream", ItemType.ICE_CREAM, true, new[] { typeof(Kulfi), typeof(Cup1), typeof(Cup2) }),
+            Machine<PopCorn>("PopCorn", ItemType.POP_CORN, false, new[] { typeof(PinkCup), typeof(YellowCup) }),
+            Machine<HotDogMachine>("HotDogMachine", ItemType.HOT_DOG, true, new[] { typeof(HotDog), typeof(Fries), typeof(Piza) }),
+            Machine<Donut>("Donut", ItemType.Donut, true, new[] { typeof(Custer) }),
+            Machine<Bakery>("Bakery", ItemType.BAKERY, true, new[] { typeof(CupCake1), typeof(CupCake2), typeof(CupCake3) }),
         };
         Machines Machine<T>(string name, ItemType type, bool locked, Type[] dishes) where T : Machines, new()
         {
@@ -299,9 +297,7 @@ public static class Scenes
         timer.uiMAnager = ui;
         timer.timeText = Label("Text", timer.gameObject);
         ui.timer = timer;
-        CustomerUI customerUI = Add<CustomerUI>(Make("CustomerUI", cafeUI));
-        customerUI.uiManager = ui;
-        ui.customerUI = customerUI;
+        Add<CustomerUI>(Make("CustomerUI", cafeUI));
 
         GameObject match3UI = Make("Match3UI", canvas);
         GameObject pauseButton = Make("PauseButton", match3UI, active: false);
@@ -457,7 +453,7 @@ public static class Scenes
             Button("Home", end, complete.clickOnHome);
         }
         Button("Next", complete.levelCompleteDialogue, complete.clickOnNext);
-        complete.WatchVedioButton = Button("Watch", complete.levelCompleteDialogue, complete.clickOnWatch);
+        Button("Watch", complete.levelCompleteDialogue, complete.clickOnWatch);
 
         GameObject pages = Make("Pages", canvas);
         UIAssistant assistant = Add<UIAssistant>(pages);

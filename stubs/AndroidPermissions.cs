@@ -4,11 +4,10 @@ using System;
 
 public class AndroidPermissionCallback
 {
-    internal readonly Action<string> granted, denied;
+    internal readonly Action<string> denied;
 
     public AndroidPermissionCallback(Action<string> onGranted, Action<string> onDenied)
     {
-        granted = onGranted;
         denied = onDenied;
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for BitBenderGames' MobileTouchCamera (a touch-camera package): a behaviour whose static
-// Instance is the one in the scene and which keeps whether dragging is on. It moves no camera.
+// Instance is the one in the scene. It moves no camera, so turning dragging on or off changes nothing.
 using UnityEngine;
 
 namespace BitBenderGames
@@ -7,7 +7,6 @@ namespace BitBenderGames
     public class MobileTouchCamera : MonoBehaviour
     {
         public static MobileTouchCamera Instance;
-        public bool dragMode = true;
 
         void Awake()
         {
@@ -16,7 +15,6 @@ namespace BitBenderGames
 
         public void setDragMode(bool on)
         {
-            dragMode = on;
         }
     }
 }

@@ -25,25 +25,20 @@ namespace UnityEngine
             return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => base.GetHashCode();
 
-        public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original) => Engine.Clone(original);
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            T clone = Engine.Clone(original);
-            ((clone as GameObject) ?? (clone as Component).gameObject).transform.position = position;
+            GameObject clone = Engine.Clone(original);
+            clone.transform.position = position;
             return clone;
         }
-        public static void Destroy(Object o)
+        public static void Destroy(GameObject go) => Engine.DestroyObject(go);
+        public static void DontDestroyOnLoad(GameObject go)
         {
-            if (o is GameObject go) Engine.DestroyObject(go);
-            else if (o is Component c && !c.destroyed) Engine.DestroyComponent(c);
-        }
-        public static void DontDestroyOnLoad(Object o)
-        {
-            Transform t = ((o as GameObject) ?? (o as Component).gameObject).transform;
+            Transform t = go.transform;
             while (t.parent != null) t = t.parent;
             t.gameObject.kept = true;
         }
@@ -153,7 +148,7 @@ namespace UnityEngine
             get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
             set => localPosition = parentTransform == null ? value : value - parentTransform.position;
         }
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -192,8 +187,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, int> integers = new Dictionary<string, int>();
-        public void SetInteger(string name, int value) => integers[name] = value;
+        public void SetInteger(string name, int value) { }
     }
 
     public class Animation : Behaviour
@@ -205,8 +199,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 
     public class Sprite : Object
@@ -302,10 +295,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator *(float d, Vector3 a) => a * d;
-        public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
-        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
-        public override bool Equals(object other) => other is Vector3 v && this == v;
-        public override int GetHashCode() => 0;
     }
 
     public struct Vector2
@@ -538,14 +527,13 @@ namespace UnityEngine
             coroutines.RemoveAll(co => co.owner == (object)c);
         }
 
-        internal static T Clone<T>(T original) where T : Object
+        internal static GameObject Clone(GameObject original)
         {
-            GameObject source = (original as GameObject) ?? (original as Component).gameObject;
             var map = new Dictionary<object, object>();
-            GameObject copy = CloneTree(source, source.transform.parent, map);
+            GameObject copy = CloneTree(original, original.transform.parent, map);
             foreach (var pair in map.Where(p => p.Key is Component).ToList()) CopyFields((Component)pair.Key, (Component)pair.Value, map);
             AwakeActive();
-            return (T)map[original];
+            return copy;
         }
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<object, object> map)

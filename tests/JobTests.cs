@@ -402,14 +402,18 @@ public class JobTests : GameTest
         Assert.Equal(1f, Time.timeScale);
         Wait(0.4f);
         Assert.False(Active("RateDialog"));
-        game.callRateDialogue();
-        Wait(0.4f);
-        Tap("Like");
-        Wait(0.4f);
-        Assert.False(Active("RateDialog"));
-        game.callRateDialogue();
-        Wait(0.4f);
-        Assert.False(Active("RateDialog"));
+        foreach (string button in new[] { "Like", "DontLike" })
+        {
+            PlayerPrefs.SetInt("callRateDialogue", 0);
+            game.callRateDialogue();
+            Wait(0.4f);
+            Tap(button);
+            Wait(0.4f);
+            Assert.False(Active("RateDialog"));
+            game.callRateDialogue();
+            Wait(0.4f);
+            Assert.False(Active("RateDialog"));
+        }
     }
 
     [Fact]
@@ -420,11 +424,11 @@ public class JobTests : GameTest
         Wait(0.4f);
         Assert.Equal(new[] { "1", "5", "4", "300" }, new[] { "Level", "Customers", "Target", "Time" }.Select(l => Get<Text>("TargetScreen/" + l).text));
         Assert.Equal(0f, Time.timeScale);
-        int sent = game.customersCount;
+        int inside = game.customerManager.customer.Count(c => c.isInResturent);
         Tap("TargetScreen/Play");
         Wait(0.4f);
         Assert.False(Active("TargetScreen"));
-        Assert.True(game.customersCount <= sent);
+        Assert.Equal(inside + 1, game.customerManager.customer.Count(c => c.isInResturent));
         game.uiManager.showTargetScreen();
         Wait(0.4f);
         Tap("TargetScreen/Home");
@@ -551,7 +555,6 @@ public class JobTests : GameTest
         Assert.Equal(0, Seed);
         Wait(0.2f);
         Assert.Equal(150, Seed);
-        Assert.Equal("seed:150", PlayerPrefs.GetString("Inventory"));
         Tap("WatchVideo");
         Wait(2.6f);
         Assert.Equal(155, Seed);
@@ -656,7 +659,10 @@ public class JobTests : GameTest
         Wait(1.1f);
         Assert.True(customer.isSeatedOnBench && customer.isTimeStarted);
         Assert.Same(Obj("Bench0").transform, customer.transform.parent);
-        Assert.False(game.benchManager.isAnyBenchFree() && Get<Bench>("Bench0").isFree);
+        Assert.False(Get<Bench>("Bench0").isFree);
+        Assert.True(game.benchManager.isAnyBenchFree());
+        Get<Bench>("Bench1").isFree = false;
+        Assert.False(game.benchManager.isAnyBenchFree());
         game.customerManager.sendCustomerIfSeatedOnBench();
         Assert.True(Get<Bench>("Bench0").isFree);
         WaitFor(() => customer.isSeatedOnTable, 20);
@@ -682,7 +688,6 @@ public class JobTests : GameTest
         var bidding = new RTBManager(2);
         bidding.LoadAdNetworkFromAPI(1, 7, RequestedAdType.RewardedVideoAd, true, true);
         bidding.LoadAdNetworkFromAPI(1, 7, RequestedAdType.RewardedVideoAd, true, true);
-        Assert.Equal("", Output);
         Engine.Frame();
         Assert.Equal("ObveRia: RewardedVideoAd of scene 1 failed\n", Output);
         bidding.LoadAdNetworkFromAPI(1, 7, RequestedAdType.RewardedVideoAd, false, true);

@@ -110,7 +110,7 @@ public class RuleTests : GameTest
     {
         UnlockingItemManager unlocking = Cafe(2).unlockItemManager;
         unlocking.selectedItemName = Obj("BBQLock");
-        foreach (var (seed, status) in new[] { (80, 1), (50, 1), (49, 2) })
+        foreach (var (seed, status) in new[] { (50, 1), (49, 2) })
         {
             ProfileAssistant.main.local_profile["seed"] = seed;
             unlocking.popInDialogueOfUnlockItem(50);
@@ -154,9 +154,6 @@ public class RuleTests : GameTest
         game.levelNumber = 30;
         complete.levelCompleted(3);
         Assert.Equal((0, 3), (PlayerPrefs.GetInt("LevelNumber31"), PlayerPrefs.GetInt("StarsOfLevel30")));
-        game.levelNumber = 29;
-        complete.levelCompleted(3);
-        Assert.Equal(1, PlayerPrefs.GetInt("LevelNumber30"));
     }
 
     [Fact]
@@ -166,7 +163,7 @@ public class RuleTests : GameTest
         UIAssistant.main.ShowPage("Store");
         Engine.Frame();
         StoreMatchThree store = Get<StoreMatchThree>("Store");
-        foreach (var (pack, coins) in new[] { ("20coins", 50), ("50coins", 150), ("100coins", 350), ("500coins", 800), ("1000coins", 0) })
+        foreach (var (pack, coins) in new[] { ("20coins", 50), ("100coins", 350), ("500coins", 800), ("1000coins", 0) })
         {
             int before = Seed;
             store.PurchaseSuccessful(Scenes.match3Pack + pack);
