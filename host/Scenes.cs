@@ -168,8 +168,8 @@ public static class Scenes
             return table;
         }).ToArray();
 
-        // The largest wave (level 3's 7) plus the two partly locked orders that may still be inside when the next
-        // wave starts, so no order of a wave is dropped.
+        // The largest wave (level 3's 7) plus two who may still be walking out when the next wave starts, so no
+        // order of a wave is dropped.
         customers.customer = new Customer[9];
         customers.customerList = Enumerable.Range(0, 9).Select(i =>
         {
@@ -447,6 +447,7 @@ public static class Scenes
         complete.levelText = ends.Select(d => Label("Level", d)).ToArray();
         complete.totalCoinsText = ends.Select(d => Label("Coins", d)).ToArray();
         complete.customersText = ends.Select(d => Label("Customers", d)).ToArray();
+        complete.scoreText = ends.Select(d => Label("Score", d)).ToArray();
         foreach (GameObject end in ends)
         {
             Button("Replay", end, complete.clickOnReplay);

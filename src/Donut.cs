@@ -73,8 +73,7 @@ public class Donut : Machines
                         // Blocks a second placement until the coroutine or
                         // smallORderBoxEnableDisAble clears this flag.
                         isWorking = true;
-                        // Only the latest coroutine handle is kept, so stopMacking can stop only
-                        // the most recent cook.
+                        // Only the latest coroutine handle is kept; stopMacking stops every cook.
                         machineMakingCoroutine = StartCoroutine(makingStart(itemInMachine[i], i));
 
                         break;
@@ -199,13 +198,13 @@ public class Donut : Machines
     }
 
     /// <summary>
-    /// Stops the cook timer and resets the animators; slot and item state are left unchanged.
+    /// Stops every cook timer and resets the animators; slot and item state are left unchanged.
     /// </summary>
     public override void stopMacking()
     {
         if (machineMakingCoroutine != null)
         {
-            StopCoroutine(machineMakingCoroutine);
+            StopAllCoroutines();
         }
         for (int i = 0; i < animators.Length; i++)
         {

@@ -48,7 +48,7 @@ public class GameComplete : MonoBehaviour
       }
 
       SoundManager._instance.levelCompleteSound(1);
-      if (gameManager!= null)
+      if (gameManager!= null && stars > PlayerPrefs.GetInt(GameConstants.levelStar + gameManager.levelNumber, 0))
         {
          PlayerPrefs.SetInt(GameConstants.levelStar + gameManager.levelNumber, stars);
         }
@@ -88,7 +88,7 @@ public class GameComplete : MonoBehaviour
       SoundManager._instance.levelFailSound(1);
       if (gameManager != null)
         {
-         PlayerPrefs.SetInt(GameConstants.levelStar + gameManager.levelNumber, 0);
+         PlayerPrefs.SetInt(GameConstants.levelStar + gameManager.levelNumber, PlayerPrefs.GetInt(GameConstants.levelStar + gameManager.levelNumber, 0));
         }
       levelFailDialogue.transform.parent.gameObject.SetActive(true);
       levelFailDialogue.SetActive(true);
@@ -98,9 +98,8 @@ public class GameComplete : MonoBehaviour
           StartCoroutine(countTotalScore());
       });
     int consequtiveCounter = PlayerPrefs.GetInt("LevelFailedConsegtive", 0);
-    // The stored value is read and then overwritten with 1, so the failure counter is always 1
-    // after this method.
-    consequtiveCounter = 1;
+    // Counts the failures since the last completed level.
+    consequtiveCounter = consequtiveCounter + 1;
     PlayerPrefs.SetInt("LevelFailedConsegtive",consequtiveCounter);
 
     }
@@ -149,6 +148,7 @@ public class GameComplete : MonoBehaviour
                 {
                     SoundManager._instance.coinsCountSound(0.3f);
                     int randomNumber = UnityEngine.Random.Range(0, score);
+                    scoreText[1].text = randomNumber.ToString();
                     counter -= 0.05f;
 
                     if (counter <= 0)
@@ -159,6 +159,7 @@ public class GameComplete : MonoBehaviour
                     yield return new WaitForSeconds(0.05f);
                 }
       }
+            scoreText[1].text = score.ToString();
 
             // Freezes the game 7 seconds after the fail screen. The scene-load buttons set
             // timeScale back to 1 in commonThings.
@@ -177,7 +178,6 @@ public class GameComplete : MonoBehaviour
         gameManager.callRateDialogue();
         consequtiveCounter = 0;
         PlayerPrefs.SetInt(GameConstants.dialogueCounter, consequtiveCounter);
-          gameManager.callRateDialogue();
 
       }
 

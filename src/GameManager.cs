@@ -192,13 +192,12 @@ public class GameManager : MonoBehaviour
             {
                 randomWait = Random.Range(5,10);
             }
-            // At most two orders per GameManager use partially locked items; each one also adds to
-            // customerLeave up front, so the wave can count as finished with fewer departures.
+            // At most two orders per GameManager use partially locked items; their customers count
+            // in customerLeave when they leave, as the others do.
             int nextMachineOrder=Random.Range(0,2);
             if(nextMachineOrder==1 && isNextMAchineOrderSent<2)
             {
                 isNextMAchineOrderSent ++;
-                customerLeave++;
                 prepareOrder(true);
             }
             else
@@ -281,6 +280,7 @@ public class GameManager : MonoBehaviour
     
         Time.timeScale=1;
         SoundManager._instance.buttonSound(1f);
+        LeanTween.cancel(rateDialogue);
         LeanTween.scale(rateDialogue,new Vector3(0.5f,0.5f,0.5f),0.3f).setOnComplete(()=>{rateDialogue.SetActive(false);});
     }
 

@@ -51,8 +51,7 @@ public class IceCream : Machines {
 
 					isWorking = true;
 
-					// Only the latest cooking coroutine is kept, and stopMacking stops only that
-					// one.
+					// Only the latest cooking coroutine is kept; stopMacking stops every cook.
 					machineMakingCoroutine = StartCoroutine(makingStart(itemInMachine[item1],item1));
 					break;
 				}
@@ -164,7 +163,7 @@ public class IceCream : Machines {
 	public override void stopMacking ()
 	{
 		if(machineMakingCoroutine != null) {
-			StopCoroutine(machineMakingCoroutine);
+			StopAllCoroutines();
 		}
 
 		for(int item = 0 ; item < animators.Length; item++) {

@@ -138,6 +138,7 @@ public class Machines : MonoBehaviour {
 			itemsInMachineStatus[item] = true;
 
 		}
+		isWorking = false;
 
 		stopMacking();
 

@@ -94,9 +94,8 @@ public class MainMenu : MonoBehaviour
     {
 
 
-        // GetKey is true on every frame the key is held, so the ad, log and dialog calls repeat
-        // while Escape stays down.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so the calls run once a press.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             ConsoliGSSUtills.showAd(0);
             ConsoliGSSUtills.logScreen("Exit Ad Shown");

@@ -48,7 +48,7 @@ public class PopCorn : Machines {
 					
 					isWorking = true;
 					
-					// Only the newest cooking coroutine is kept for stopMacking.
+					// Only the newest cooking coroutine is kept; stopMacking stops every cook.
 					machineMakingCoroutine = StartCoroutine(makingStart(itemInMachine[item1],item1));
 					break;
 				}
@@ -157,12 +157,12 @@ public class PopCorn : Machines {
 	}
 	
 	/// <summary>
-	/// Stops the stored coroutine and resets the animators. Slots are freed by resetMachine.
+	/// Stops every cooking coroutine and resets the animators. Slots are freed by resetMachine.
 	/// </summary>
 	public override void stopMacking ()
 	{
 		if(machineMakingCoroutine != null) {
-			StopCoroutine(machineMakingCoroutine);
+			StopAllCoroutines();
 		}
 		
 		for(int item = 0 ; item < animators.Length; item++) {

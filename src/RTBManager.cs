@@ -41,20 +41,27 @@ public class RTBManager
 			case RequestState.Idle:
 			case RequestState.Failed:
 			case RequestState.Completed:
+				// The handlers are added on the scene's first request of this ad type only; later
+				// requests reuse them.
+				bool isFirstRequest = currentScene.GetSceneState (requestedAdType) == RequestState.Idle;
 				if (requestedAdType == RequestedAdType.InterstitialAd) {
 					currentScene.getRTBAdNetwork (sceneIndex, sceneID, requestedAdType, isFirstCall, userConsent);
-					currentScene.onGetRTBInterstitialSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
-						CALogManager.Instance.Log ("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
-						ObveRia.Instance.replaceAndLoadRTBAdNetworkInSceneList (adtype, index, NewScene, isFirstCallFromAPI);
-					};
-					currentScene.onGetRTBInterstitialFail += ObveRia.Instance.UpdateSceneFaildForRTB;
+					if (isFirstRequest) {
+						currentScene.onGetRTBInterstitialSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
+							CALogManager.Instance.Log ("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
+							ObveRia.Instance.replaceAndLoadRTBAdNetworkInSceneList (adtype, index, NewScene, isFirstCallFromAPI);
+						};
+						currentScene.onGetRTBInterstitialFail += ObveRia.Instance.UpdateSceneFaildForRTB;
+					}
 				} else {
 					currentScene.getRTBAdNetwork (sceneIndex, sceneID, requestedAdType, isFirstCall, userConsent);
-					currentScene.onGetRTBRewardedVideoSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
-						CALogManager.Instance.Log ("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
-						ObveRia.Instance.replaceAndLoadRTBAdNetworkInSceneList (adtype, index, NewScene, isFirstCallFromAPI);
-					};
-					currentScene.onGetRTBRewardedVideoFail += ObveRia.Instance.UpdateSceneFaildForRTB;
+					if (isFirstRequest) {
+						currentScene.onGetRTBRewardedVideoSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
+							CALogManager.Instance.Log ("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
+							ObveRia.Instance.replaceAndLoadRTBAdNetworkInSceneList (adtype, index, NewScene, isFirstCallFromAPI);
+						};
+						currentScene.onGetRTBRewardedVideoFail += ObveRia.Instance.UpdateSceneFaildForRTB;
+					}
 				}
 				break;
 			default:

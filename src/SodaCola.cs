@@ -48,7 +48,7 @@ public class SodaCola : Machines {
 					
 					isWorking = true;
 					
-					// Only the last coroutine is stored, and stopMacking can stop only that one.
+					// Only the last coroutine is stored; stopMacking stops every cook.
 					machineMakingCoroutine = StartCoroutine(makingStart(itemInMachine[item1],item1));
 					break;
 				}
@@ -152,12 +152,12 @@ public class SodaCola : Machines {
 	}
 	
 	/// <summary>
-	/// Stops the stored coroutine and resets the animators. Slot flags are left to resetMachine.
+	/// Stops every cooking coroutine and resets the animators. Slot flags are left to resetMachine.
 	/// </summary>
 	public override void stopMacking ()
 	{
 		if(machineMakingCoroutine != null) {
-			StopCoroutine(machineMakingCoroutine);
+			StopAllCoroutines();
 		}
 		
 		for(int item = 0 ; item < animators.Length; item++) {

@@ -64,11 +64,16 @@ public class SoundManager : MonoBehaviour {
 
 	void Awake()
 	{
-		// Only the first instance registers, yet every instance is kept by DontDestroyOnLoad, so a
-		// second copy in a reloaded scene persists without becoming _instance.
+		// Only the first instance registers and is kept by DontDestroyOnLoad; a second copy in a
+		// reloaded scene is destroyed.
 		if (_instance == null)
 		{
 			_instance = this;
+		}
+		else
+		{
+			Destroy(gameObject);
+			return;
 		}
 	
 		DontDestroyOnLoad(gameObject);

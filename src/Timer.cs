@@ -33,7 +33,7 @@ public class Timer : MonoBehaviour {
 
 	IEnumerator startTimeCount(){
 		while (true) {
-			timeText.text = string.Empty;
+			timeText.text = timer.ToString();
 			yield return new WaitForSeconds (1);
 			timer--;
 

@@ -237,7 +237,7 @@ namespace UnityEngine
     public enum KeyCode { None, Escape }
     public static class Input
     {
-        public static bool GetKey(KeyCode key) => Engine.heldKey == key;
+        public static bool GetKeyDown(KeyCode key) => Engine.heldKey == key && Engine.heldLastFrame != key;
     }
 
     public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, Android }
@@ -331,6 +331,7 @@ namespace UnityEngine
         public const float frameTime = 1f / 30f;
         public static bool quit;
         public static KeyCode heldKey;
+        internal static KeyCode heldLastFrame;
         internal static double scaledTime;
         internal static int frameCount;
         internal static bool building;
@@ -390,6 +391,7 @@ namespace UnityEngine
             List<Action> actions = nextFrame.ToList();
             nextFrame.Clear();
             actions.ForEach(a => a());
+            heldLastFrame = heldKey;
             if (pendingScene != null)
             {
                 object scene = pendingScene;
@@ -447,7 +449,7 @@ namespace UnityEngine
             LeanTween.Advance(0);
             pendingScene = null;
             quit = false;
-            heldKey = KeyCode.None;
+            heldKey = heldLastFrame = KeyCode.None;
             Time.timeScale = 1f;
         }
 

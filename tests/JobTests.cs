@@ -166,6 +166,10 @@ public class JobTests : GameTest
         Wait(0.5f);
         Assert.Equal(new[] { true, true }, stool.positionFree);
         Assert.Null(Obj("RedCola(Clone)"));
+
+        game = Cafe();
+        WaitFor(() => game.orderList.Exists(o => o.GetComponent<Item>().isPartialyLocked), 60);
+        Assert.Equal(0, game.customerLeave);
     }
 
     [Fact]
@@ -366,7 +370,13 @@ public class JobTests : GameTest
         Tap("Match3Play");
         Tap("ShowCafe");
         Assert.True(Active("CafeUI"));
+        Cook("RedCola");
+        Wait(1f);
+        Cook("RedCola");
         Tap("StopCafe");
+        Cook("YellowCola");
+        Wait(4.5f);
+        Assert.True(Get<Machines>("Soda").animators[0].enabled);
         Wait(0.2f);
         Assert.DoesNotContain(GameManager.instance.customerManager.customer, c => c.gameObject.activeSelf);
         Assert.False(Get<Canvas>("Cafe").enabled);
@@ -483,7 +493,7 @@ public class JobTests : GameTest
         Assert.Equal("60", Get<Text>("LevelComplete/Coins").text);
 
         complete.levelFailed();
-        Assert.Equal(0, PlayerPrefs.GetInt("StarsOfLevel1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("StarsOfLevel1"));
         Assert.True(Active("LevelFail"));
         GameManager before = GameManager.instance;
         Tap("LevelFail/Replay");
@@ -646,6 +656,7 @@ public class JobTests : GameTest
         timer.stopTime();
         Wait(2f);
         Assert.Equal(4, timer.timer);
+        Assert.Equal("4", timer.timeText.text);
     }
 
     [Fact]
@@ -694,7 +705,7 @@ public class JobTests : GameTest
         bidding.LoadAdNetworkFromAPI(0, 7, RequestedAdType.InterstitialAd, false, true);
         Engine.Frame();
         Assert.Contains("ObveRia: InterstitialAd of scene 0 failed", Output);
-        Assert.Equal(4, Output.Split('\n').Count(l => l.EndsWith("failed")));
+        Assert.Equal(3, Output.Split('\n').Count(l => l.EndsWith("failed")));
     }
 
     [Fact]
