@@ -69,6 +69,7 @@ public class UiManager : MonoBehaviour {
 		Time.timeScale = 1;
 		SoundManager._instance.buttonSound (1);
 		SoundManager._instance.popUpSound (1);
+		LeanTween.cancel (targetScreen);
 		LeanTween.scale (targetScreen, new Vector3(0.3f,0.3f,0.3f), 0.3f).setOnComplete(()=>
 			{
 				targetScreen.transform.parent.gameObject.SetActive (false);

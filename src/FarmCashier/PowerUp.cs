@@ -152,6 +152,7 @@ namespace FarmCashier{
 
 			// Resumes time before any tween, so the closing animations play.
 			Time.timeScale = 1;
+			LeanTween.cancel (dialogue);
 			if (powerUpNumber == 1) {
 				//check if player has enough money to buy the item;
 				int totalCoins = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
@@ -198,6 +199,7 @@ namespace FarmCashier{
 
 		public void clickOnNotOk(){
 			Time.timeScale = 1;
+			LeanTween.cancel (dialogue);
 
 			LeanTween.scale (dialogue, new Vector3 (0.3f, 0.3f, 0.3f), 0.3f).setOnComplete (runGame);
 
@@ -273,6 +275,7 @@ namespace FarmCashier{
 
 		public void clickOnCrossButtonOfShop(){
 			Time.timeScale = 1;
+			LeanTween.cancel (shop);
 			SoundManager._instance.buttonSound (1);
 
 		
