@@ -49,18 +49,18 @@ public class RTBManager
 					if (isFirstRequest) {
 						currentScene.onGetRTBInterstitialSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
 							CALogManager.Instance.Log ("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
-							ObveRia.Instance.replaceAndLoadRTBAdNetworkInSceneList (adtype, index, NewScene, isFirstCallFromAPI);
+							ConsoliAds.Instance.replaceAndLoadRTBAdNetworkInSceneList (adtype, index, NewScene, isFirstCallFromAPI);
 						};
-						currentScene.onGetRTBInterstitialFail += ObveRia.Instance.UpdateSceneFaildForRTB;
+						currentScene.onGetRTBInterstitialFail += ConsoliAds.Instance.UpdateSceneFaildForRTB;
 					}
 				} else {
 					currentScene.getRTBAdNetwork (sceneIndex, sceneID, requestedAdType, isFirstCall, userConsent);
 					if (isFirstRequest) {
 						currentScene.onGetRTBRewardedVideoSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
 							CALogManager.Instance.Log ("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
-							ObveRia.Instance.replaceAndLoadRTBAdNetworkInSceneList (adtype, index, NewScene, isFirstCallFromAPI);
+							ConsoliAds.Instance.replaceAndLoadRTBAdNetworkInSceneList (adtype, index, NewScene, isFirstCallFromAPI);
 						};
-						currentScene.onGetRTBRewardedVideoFail += ObveRia.Instance.UpdateSceneFaildForRTB;
+						currentScene.onGetRTBRewardedVideoFail += ConsoliAds.Instance.UpdateSceneFaildForRTB;
 					}
 				}
 				break;

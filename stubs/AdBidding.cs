@@ -1,6 +1,7 @@
 // Stand-in for the ad SDK's bidding types that src/RTBManager.cs uses. There is no ad server here: a
 // request marks that scene's ad type requested and, at the engine's next frame, answers failed through its
-// fail event, leaving the state Failed. CALogManager and ObveRia write lines.
+// fail event, leaving the state Failed. CALogManager writes lines; the answers reach ConsoliAds.Instance
+// (stubs/ConsoliAds.cs).
 using UnityEngine;
 
 public enum RequestState { Idle, Requested, Completed, Failed }
@@ -34,15 +35,4 @@ public class CALogManager
 {
     public static readonly CALogManager Instance = new CALogManager();
     public void Log(string message) => Debug.Log("CALog: " + message);
-}
-
-public class ObveRia
-{
-    public static readonly ObveRia Instance = new ObveRia();
-
-    public void replaceAndLoadRTBAdNetworkInSceneList(RequestedAdType adType, int sceneIndex, CAScene newScene, bool isFirstCall) =>
-        Debug.Log("ObveRia: " + adType + " of scene " + sceneIndex + " loaded");
-
-    public void UpdateSceneFaildForRTB(RequestedAdType adType, int sceneIndex, bool isFirstCall) =>
-        Debug.Log("ObveRia: " + adType + " of scene " + sceneIndex + " failed");
 }

@@ -1,13 +1,21 @@
 // Stand-in for the ConsoliAds ad and analytics SDK: no ad is shown; each call writes one line of what it
 // would show or log, and a rewarded video counts as watched and raises onRewardedVideoAdCompletedEvent.
+// ConsoliAds.Instance also takes the bidding answers that src/RTBManager.cs hands on, a line each.
 using System;
 using UnityEngine;
 
 public class ConsoliAds
 {
+    public static readonly ConsoliAds Instance = new ConsoliAds();
     public static event Action onRewardedVideoAdCompletedEvent;
 
     internal static void RewardedVideoCompleted() => onRewardedVideoAdCompletedEvent?.Invoke();
+
+    public void replaceAndLoadRTBAdNetworkInSceneList(RequestedAdType adType, int sceneIndex, CAScene newScene, bool isFirstCall) =>
+        Debug.Log("ConsoliAds: " + adType + " of scene " + sceneIndex + " loaded");
+
+    public void UpdateSceneFaildForRTB(RequestedAdType adType, int sceneIndex, bool isFirstCall) =>
+        Debug.Log("ConsoliAds: " + adType + " of scene " + sceneIndex + " failed");
 }
 
 public class ConsoliPELDERIXUtills

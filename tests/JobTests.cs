@@ -700,11 +700,11 @@ public class JobTests : GameTest
         bidding.LoadAdNetworkFromAPI(1, 7, RequestedAdType.RewardedVideoAd, true, true);
         bidding.LoadAdNetworkFromAPI(1, 7, RequestedAdType.RewardedVideoAd, true, true);
         Engine.Frame();
-        Assert.Equal("ObveRia: RewardedVideoAd of scene 1 failed\n", Output);
+        Assert.Equal("ConsoliAds: RewardedVideoAd of scene 1 failed\n", Output);
         bidding.LoadAdNetworkFromAPI(1, 7, RequestedAdType.RewardedVideoAd, false, true);
         bidding.LoadAdNetworkFromAPI(0, 7, RequestedAdType.InterstitialAd, false, true);
         Engine.Frame();
-        Assert.Contains("ObveRia: InterstitialAd of scene 0 failed", Output);
+        Assert.Contains("ConsoliAds: InterstitialAd of scene 0 failed", Output);
         Assert.Equal(3, Output.Split('\n').Count(l => l.EndsWith("failed")));
     }
 
