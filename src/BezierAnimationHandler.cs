@@ -39,12 +39,6 @@ public class BezierAnimationHandler :MonoBehaviour
         // set to 0.
         pos = new Vector3(pos.x, pos.y + 50,0f);
 
-        Transform Point1 = null; Transform Point2 = null; Transform Point3 = null;
-
-        Point1 = Coins_point1;
-        Point2 = Coins_point2;
-        Point3 = Coins_endpoint_;
-
         GameObject obj = Instantiate(BezierObjectPrefab, pos, Quaternion.identity);
         // Parenting under this object keeps the coin in the same canvas as the curve points.
         obj.transform.SetParent(gameObject.transform);
@@ -54,7 +48,7 @@ public class BezierAnimationHandler :MonoBehaviour
         {
 			// The start position is passed four times so the curve begins and stays near the spawn
 			// point before bending toward the counter.
-			bezierObj.CreateBezierObject (CanvasRect, MainCameraPos,pos,pos,pos,pos, Point1.position, Point2.position, Point3.position,null,txt);
+			bezierObj.CreateBezierObject (CanvasRect, MainCameraPos,pos,pos,pos,pos, Coins_point1.position, Coins_point2.position, Coins_endpoint_.position,null,txt);
         }
         // The pulse is timed, not tied to the flight; 2.5 s is the 0.5 s delay plus the 2 s tween
         // in BezierEffectAnimation.
@@ -67,12 +61,6 @@ public class BezierAnimationHandler :MonoBehaviour
     public void InstantiateBezierFromCanvas(Vector3 startPos,int txt=1)
     {
      
-		Transform Point1 = null; Transform Point2 = null; Transform Point3 = null;
-
-        Point1 = Coins_point1;
-        Point2 = Coins_point2;
-        Point3 = Coins_endpoint_;
-
         GameObject obj = Instantiate(BezierObjectPrefab, startPos, Quaternion.identity);
         obj.transform.SetParent(gameObject.transform);
         BezierEffectAnimation bezierObj = obj.GetComponent<BezierEffectAnimation>();
@@ -80,7 +68,7 @@ public class BezierAnimationHandler :MonoBehaviour
         if (bezierObj != null)
         {
             
-            bezierObj.CreateBezierObject(CanvasRect, MainCameraPos, startPos,startPos,startPos,startPos, Point1.position, Point2.position, Point3.position,null,txt);
+            bezierObj.CreateBezierObject(CanvasRect, MainCameraPos, startPos,startPos,startPos,startPos, Coins_point1.position, Coins_point2.position, Coins_endpoint_.position,null,txt);
 			  
         }
         StartCoroutine(PopCoinIcon());

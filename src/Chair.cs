@@ -204,7 +204,7 @@ public class Chair : MonoBehaviour {
 	{
 		// The coin object is kept in coinsChairHas so seating or resetting collects it; a second
 		// call before collection replaces the reference.
-		GameObject coinsClone = Instantiate (coins, coinsPosition.transform.position, Quaternion.identity) as GameObject;
+		GameObject coinsClone = Instantiate (coins, coinsPosition.transform.position, Quaternion.identity);
 		coinsClone.transform.SetParent (table.transform);
 		coinsClone.transform.localScale = Vector3.one;
 		SoundManager._instance.coinsAddSound (1);

@@ -70,7 +70,7 @@ public class Customer : MonoBehaviour
         orderListCustomer.Clear();
         orderListCustomer = orderList;
         isInResturent = true;
-        gameObject.transform.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         transform.position = enterPosition[0].transform.position;
         placementOnSeating(false);
     }
@@ -353,7 +353,6 @@ public class Customer : MonoBehaviour
       int currentIndex = sourceIndex;
       List<int> indexList1 = new List<int>();
       List<int> indexList2 = new List<int>();
-      int count = 0;
 
       while (currentIndex != destinitionIndex)
       {
@@ -363,11 +362,9 @@ public class Customer : MonoBehaviour
               currentIndex = 0;
           }
           indexList1.Add(currentIndex);
-          count++;
       }
 
       currentIndex = sourceIndex;
-      count = 0;
 
       while (currentIndex != destinitionIndex)
       {
@@ -380,7 +377,6 @@ public class Customer : MonoBehaviour
           {
 
               indexList2.Add(currentIndex);
-              count++;
           }
       }
       if (indexList1.Count < indexList2.Count)
@@ -420,7 +416,7 @@ public class Customer : MonoBehaviour
           }
       }
     commonThingsOnCustomerSendBack();
-    this.gameObject.transform.gameObject.SetActive(false);
+    this.gameObject.SetActive(false);
     chair=null;
     isInResturent = false;
   }
@@ -485,15 +481,10 @@ public void customerStartedWaiting()
    float halfTime = time/2;
    float realTime = timeToDecrease;
    float ratioOfPatienceBar = timeToDecrease / realTime;
-   int voiceCounter = 0;
    customerState=1;
    while (true)
    {
 
-     voiceCounter++;
-     if (voiceCounter == 15) {
-       voiceCounter = 0;
-     }
      if (timeToDecrease <= halfTime)
      {
        customerState=2;

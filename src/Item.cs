@@ -77,7 +77,7 @@ public class Item : MonoBehaviour, IPointerClickHandler
     public GameObject makeClone()
     {
      // The clone goes on the machine while the original keeps its stool slot.
-     GameObject clone=   Instantiate(this.gameObject, transform.position, Quaternion.identity) as GameObject;
+     GameObject clone=   Instantiate(this.gameObject, transform.position, Quaternion.identity);
         clone.GetComponent<Image>().sprite = clone.GetComponent<Item>().imagesToChange[1];
         clone.transform.SetParent(machine.transform);
         // Half scale, then SetNativeSize resets the rect to the cooked sprite's own pixel size.
