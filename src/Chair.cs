@@ -163,16 +163,16 @@ public class Chair : MonoBehaviour {
 	/// </summary>
 	public void checkIfAllItemsGot()
 	{
-		bool breakLoopVariable = true;
+		bool allItemsGot = true;
 		for(int i  =0 ;i<orderBoxItem.transform.childCount; i++)
 		{
 			if(orderBoxItem.transform.GetChild(i).gameObject.activeSelf==true || isGotFood == false)
 			{
-				breakLoopVariable = false;
+				allItemsGot = false;
 				break;
 			}
 		}
-		if(breakLoopVariable)
+		if(allItemsGot)
 		{
 			// Reset so the next customer's order is not treated as already served.
 			isGotFood = false;

@@ -171,18 +171,18 @@ public class GameComplete : MonoBehaviour
 
       // Shows the rating dialog on every sixth call. The counter wraps to 0 and is then
       // incremented to 1.
-      int consequtiveCounter = PlayerPrefs.GetInt(GameConstants.dialogueCounter, 0);
-      if(consequtiveCounter == 5)
+      int dialogueCounter = PlayerPrefs.GetInt(GameConstants.dialogueCounter, 0);
+      if(dialogueCounter == 5)
       {
 
         gameManager.callRateDialogue();
-        consequtiveCounter = 0;
-        PlayerPrefs.SetInt(GameConstants.dialogueCounter, consequtiveCounter);
+        dialogueCounter = 0;
+        PlayerPrefs.SetInt(GameConstants.dialogueCounter, dialogueCounter);
 
       }
 
-      consequtiveCounter = consequtiveCounter + 1;
-      PlayerPrefs.SetInt(GameConstants.dialogueCounter, consequtiveCounter);
+      dialogueCounter = dialogueCounter + 1;
+      PlayerPrefs.SetInt(GameConstants.dialogueCounter, dialogueCounter);
 
 
     }
@@ -196,13 +196,13 @@ public class GameComplete : MonoBehaviour
     public void callAd()
     {
         // Keeps the counter cycling between 1 and 2; the stored value starts at 1.
-        int consequtiveCounter = PlayerPrefs.GetInt("AdCounter", 1);
-        if(consequtiveCounter == 2)
+        int adCounter = PlayerPrefs.GetInt("AdCounter", 1);
+        if(adCounter == 2)
         {
-          consequtiveCounter = 0;
+          adCounter = 0;
         }
-        consequtiveCounter = consequtiveCounter + 1;
-        PlayerPrefs.SetInt("AdCounter", consequtiveCounter);
+        adCounter = adCounter + 1;
+        PlayerPrefs.SetInt("AdCounter", adCounter);
 
     }
 

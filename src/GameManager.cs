@@ -50,7 +50,7 @@ public class GameManager : MonoBehaviour
     public Animation adButton;
     
     public bool isLevelCleared;
-    int isNextMAchineOrderSent;
+    int nextMachineOrdersSent;
     private void Awake()
     {
         if(instance == null)
@@ -195,9 +195,9 @@ public class GameManager : MonoBehaviour
             // At most two orders per GameManager use partially locked items; their customers count
             // in customerLeave when they leave, as the others do.
             int nextMachineOrder=Random.Range(0,2);
-            if(nextMachineOrder==1 && isNextMAchineOrderSent<2)
+            if(nextMachineOrder==1 && nextMachineOrdersSent<2)
             {
-                isNextMAchineOrderSent ++;
+                nextMachineOrdersSent ++;
                 prepareOrder(true);
             }
             else

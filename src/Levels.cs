@@ -45,11 +45,11 @@ public class Levels : MonoBehaviour
         if(PlayerPrefs.GetInt(GameConstants.levelNumber+levelNumber,0)==1)
         {
             text.SetActive(true);
-            int i = PlayerPrefs.GetInt(GameConstants.levelStar +levelNumber, 0);
+            int savedStars = PlayerPrefs.GetInt(GameConstants.levelStar +levelNumber, 0);
             starParent.SetActive(true);
             // The saved star count is used directly as a loop bound, so it must not exceed
             // starsImage.Length.
-            for (int j = 0; j < i; j++)
+            for (int j = 0; j < savedStars; j++)
             {
                 starsImage[j].sprite=star;
             }

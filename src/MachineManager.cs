@@ -74,7 +74,7 @@ public class MachineManager : MonoBehaviour
                 if(orderListCustomer[i].GetComponent<Item>().isPartialyLocked==true)
                 {
                     isNextMAchineDialogueShown=true;
-                    nextLevelDialogCoroutine = StartCoroutine(ShowNextLevelDialog__());
+                    nextLevelDialogCoroutine = StartCoroutine(ShowNextLevelDialog());
                 }
             }
         }
@@ -93,7 +93,7 @@ public class MachineManager : MonoBehaviour
             StopCoroutine(nextLevelDialogCoroutine);
         }
     }
-    IEnumerator ShowNextLevelDialog__()
+    IEnumerator ShowNextLevelDialog()
     {
         yield return new WaitForSeconds(5);
         

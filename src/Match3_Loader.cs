@@ -172,16 +172,16 @@ public class Match3_Loader : MonoBehaviour {
 	{
 		// The counter is stored in PlayerPrefs, so the every-second-time rule holds across
 		// sessions: 0 becomes 1 with no ad, then 1 becomes 2, which resets to 0 and shows the ad.
-		int x = PlayerPrefs.GetInt ("SelecrionCardAd", 0);
+		int adCounter = PlayerPrefs.GetInt ("SelecrionCardAd", 0);
 
-		x++;
-		if (x == 2) {
-		    x = 0;
+		adCounter++;
+		if (adCounter == 2) {
+		    adCounter = 0;
 			ConsoliGSSUtills.logScreen ("Level Selction ad call");
 			ConsoliGSSUtills.showAd (5);
 
 		}
-		PlayerPrefs.SetInt ("SelecrionCardAd", x);
+		PlayerPrefs.SetInt ("SelecrionCardAd", adCounter);
 
 		StartCoroutine (Level_of_Match3_Dialog ());
 	
