@@ -190,18 +190,18 @@ public class BBQMachine : Machines
     /// This function is used to enable and disable small order box
     /// </summary>
     public void smallORderBoxEnableDisAble() {
-        bool canSendCook = false;
+        bool itemIsInBox = false;
         isWorking = false;
         for (int i = 0; i < smallOrderBoxItems.Length; i++)
         {
             if (smallOrderBoxItems[i].activeSelf)
             {
-                canSendCook = true;
+                itemIsInBox = true;
                 break;
             }
         }
 
-        if (!canSendCook)
+        if (!itemIsInBox)
         {
             LeanTween.scale(smallOrderBox, new Vector3(1.1f, 1.1f, 1.1f), 0.2f).setOnComplete(() =>
             {
