@@ -86,7 +86,7 @@ public class ItemStool : MonoBehaviour,IPointerClickHandler
 
     }
 
-    public void resetTool()
+    public void resetStool()
     {
       for (int i = 0; i < positionFree.Length; i++)
       {

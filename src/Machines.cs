@@ -142,7 +142,7 @@ public class Machines : MonoBehaviour {
 
 		stopMacking();
 
-		stool.GetComponent<ItemStool>().resetTool();
+		stool.GetComponent<ItemStool>().resetStool();
 	}
 
 	public virtual void stopMacking() {
